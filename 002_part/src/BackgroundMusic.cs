@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class BackgroundMusic : MonoBehaviour {
+    public static BackgroundMusic instance;
+    public AudioClip menuMusic;
+    public AudioClip playingMusic;
+    /**
+     * Private methods
+     * */
+    void Awake() {
+        // This runs before the duplicate check, so a second copy also survives scene loads, but
+        // only the first becomes instance.
+        DontDestroyOnLoad(gameObject);
+
+        if (instance) {
+            print("Only one instance of the BackgroundMusic script in a scene is allowed");
+            return;
+        }
+
+        instance = this;
+    }
+
+    public void startMenuMusic() {
+        audio.clip = menuMusic;
+        audio.Play();
+    }
+    public void startPlayMusic() {
+        audio.clip = playingMusic;
+        audio.Play();
+    }
+    public void stopMusic() {
+        audio.Stop();
+    }
+    /// <summary>
+    /// true pauses; false resumes through Play.
+    /// </summary>
+    public void pauseMusic(bool status) {
+        if (status) audio.Pause();
+        else audio.Play();
+    }
+}

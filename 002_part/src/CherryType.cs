@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Three cherry colours: red, yellow and green.
+/// </summary>
+public enum CherryType
+{
+	RED,
+	YELLOW,
+	GREEN
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Vertical alignment options: top, bottom or centre.
+/// </summary>
+public enum VAlign
+{
+	Top, 
+	Bottom, 
+	Center, 
+}
