@@ -172,7 +172,7 @@ public class LevelController : MonoBehaviour
 				// Easy modules are used until either the best run or this run reaches EASY_MODE.
 				if (Configuration.longestRun() >= Configuration.EASY_MODE || (int)distancePassed >= Configuration.EASY_MODE)
 				{
-					if (branch == PathTaken.Branch.A)
+					if (branch == PathTaken.Branch.ONE)
 					{
 						randomModuleIndex = ModulePool.indexInPool(currentModule.possibleNextModules[(int)Random.Range(0, currentModule.possibleNextModules.Length)]);
 					}
@@ -183,7 +183,7 @@ public class LevelController : MonoBehaviour
 				}
 				else
 				{
-					if (branch == PathTaken.Branch.A)
+					if (branch == PathTaken.Branch.ONE)
 					{
 						randomModuleIndex = ModulePool.indexInPool(currentModule.possibleEasyNextModules[(int)Random.Range(0, currentModule.possibleEasyNextModules.Length)]);
 					}
@@ -942,6 +942,15 @@ public class LevelController : MonoBehaviour
     {
         if (!paused && !characterScript.dead)
         {
+            // Where swipes are ignored, tilt steers (left and right swapped while drunk) and jumps.
+            if (Application.isEditor)
+            {
+                float tiltX = TiltUtils.tiltDirection().x * (DrunkController.instance.hasDrunk ? -1 : 1);
+                if (tiltX < -0.5f) goLeft(false);
+                else if (tiltX > 0.5f) goRight(false);
+                else goCenter();
+                if (TiltUtils.tiltDirection().y > 0.5f) characterScript.jump();
+            }
             if (!atEndOfPath)
             {
                 // Distance for this frame; modifiedSpeed is the speed tweens change, speed is the

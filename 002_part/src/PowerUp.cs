@@ -4,8 +4,11 @@ using UnityEngine;
 /// Balance values, read from balance.xml by BalanceLoaderOperations (the defaults below hold until
 /// then), and the power-up pickup placed on module prefabs.
 /// </summary>
-public class PowerUp : MonoBehaviour
+public class PowerUp : Pickup
 {
+	public enum Kind { MAGNET, SHIELD, MIST, DRUNK }
+	public Kind kind;
+
 	// Durations in seconds.
 	public static float MAGNET_DURATION = 10f;
 	public static float LIGHTNING_DURATION = 5f;
@@ -38,4 +41,16 @@ public class PowerUp : MonoBehaviour
 	public static float UPDATE_DRUNK_DURATION_DECREASE = 0.5f;
 	public static float UPDATE_MIST_DURATION_DECREASE = 0.5f;
 	public static float UPDATE_TURBO_RECHARGE_DECREASE = 3f;
+
+	// Magnet and shield are power-ups, mist and drunk power-downs.
+	protected override void take(LevelController level)
+	{
+		switch (kind)
+		{
+			case Kind.MAGNET: level.gotMagnet(); level.gotPowerUp(); break;
+			case Kind.SHIELD: level.gotShield(); level.gotPowerUp(); break;
+			case Kind.MIST: level.gotMist(); level.gotPowerDown(); break;
+			case Kind.DRUNK: level.gotDrunken(); level.gotPowerDown(); break;
+		}
+	}
 }

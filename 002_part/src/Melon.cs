@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Melon : Pickup
+{
+	protected override void take(LevelController level)
+	{
+		level.gotMelon(1);
+	}
+}
