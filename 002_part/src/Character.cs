@@ -42,12 +42,12 @@ public class Character : MonoBehaviour
 		jumping = true;
 		SoundManager.playJump();
 		SoundManager.playBugJump(bugId);
-		iTween.MoveBy(model, iTween.Hash("y", 1f, "time", .3f, "easetype", "easeOutQuad", "oncomplete", "onJumpTop", "oncompletetarget", gameObject));
+		iTween.MoveBy(model, iTween.Hash("y", 1f, "islocal", true, "time", .3f, "easetype", "easeOutQuad", "oncomplete", "onJumpTop", "oncompletetarget", gameObject));
 	}
 
 	void onJumpTop()
 	{
-		iTween.MoveBy(model, iTween.Hash("y", -1f, "time", .3f, "easetype", "easeInQuad", "oncomplete", "onJumpEnd", "oncompletetarget", gameObject));
+		iTween.MoveBy(model, iTween.Hash("y", -1f, "islocal", true, "time", .3f, "easetype", "easeInQuad", "oncomplete", "onJumpEnd", "oncompletetarget", gameObject));
 	}
 
 	void onJumpEnd()
@@ -67,7 +67,7 @@ public class Character : MonoBehaviour
 		if (deathType == DeathType.Collide)
 			iTween.ScaleTo(model, iTween.Hash("y", modelScale.y * .3f, "time", .2f, "easetype", "easeOutQuad"));
 		else
-			iTween.RotateBy(model, iTween.Hash("x", .25f, "time", .5f, "easetype", "easeInQuad"));
+			iTween.RotateBy(model, iTween.Hash("x", .25f, "islocal", true, "time", .5f, "easetype", "easeInQuad"));
 		yield return new WaitForSeconds(.5f);
 	}
 
@@ -113,7 +113,7 @@ public class Character : MonoBehaviour
 
 	void spin(float time)
 	{
-		iTween.RotateBy(model, iTween.Hash("y", 1f, "time", time, "easetype", "easeInOutSine"));
+		iTween.RotateBy(model, iTween.Hash("y", 1f, "islocal", true, "time", time, "easetype", "easeInOutSine"));
 	}
 
 	// Title idle: an idle sound every few seconds.
