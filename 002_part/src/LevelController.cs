@@ -301,9 +301,8 @@ public class LevelController : MonoBehaviour
 			int price = (int)Mathf.Pow(2f, deaths);
 			price = Mathf.Min(price, 256) - Configuration.upgrade("saveMeCost") * PowerUp.UPDATE_SAVE_ME_COST;
 			yield return new WaitForSeconds(1.0f);
-			// Affordability uses the price before it is raised to 1, while the popup shows at
-			// least 1.
-			if(Configuration.melons() >= price)
+			// The popup shows and charges at least 1, so affordability is checked against that.
+			if(Configuration.melons() >= Mathf.Max(1, price))
 			{
 				PopupManager.instance.showContinuePopup(Mathf.Max(1, price), "onContinueYes", "onContinueNo", gameObject, true);
 			}
