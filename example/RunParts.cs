@@ -1,7 +1,6 @@
 // Host side (stand-in for the run's objects of the Game scene): game script, bugs, HUD, module pool,
 // starting module, managers and power-up controllers. Modules run along local +x, nodes 0.5 apart,
 // lanes at local z +0.5 / 0 / -0.5 (left, middle, right); every middle lane is safe.
-using System.Collections.Generic;
 using UnityEngine;
 
 static class RunParts
@@ -37,9 +36,7 @@ static class RunParts
         };
 
         // From the title camera's pose to behind the bug, where CameraFlollow takes over.
-        iTweenPath path = Make.Add<iTweenPath>("IntroToGameCameraPath");
-        path.pathName = path.name;
-        path.nodes = new List<Vector3> { new Vector3(.3f, .91f, -2.6f), new Vector3(1.2f, .8f, -.5f), new Vector3(0, .5f, 1) };
+        TitleParts.Path("IntroToGameCameraPath", new Vector3(.3f, .91f, -2.6f), new Vector3(1.2f, .8f, -.5f), new Vector3(0, .5f, 1));
 
         w.levelController = lc;
         w.characterControl = cc;

@@ -56,7 +56,7 @@ static class TitleParts
         counter.iconToReposition = Make.Obj("CherryIcon", counter.transform).transform;
     }
 
-    static void Path(string name, params Vector3[] nodes)
+    public static void Path(string name, params Vector3[] nodes)
     {
         iTweenPath p = Make.Add<iTweenPath>(name);
         p.pathName = name;

@@ -29,7 +29,6 @@ public class ChooseBugPopup : MonoBehaviour
 
 	private static string[] BUG_IDS = { "bug1", "bug2", "bug3", "bug4" };
 	private int index;
-	private bool closed;
 
 	private void Start()
 	{
@@ -71,23 +70,12 @@ public class ChooseBugPopup : MonoBehaviour
 	{
 		bool changed = BUG_IDS[index] != Configuration.currentCharacterId();
 		Configuration.currentCharacterId(BUG_IDS[index]);
-		close(changed);
+		PopupManager.close(this, closedCallback, callbackTarget, changed);
 	}
 
 	public void onClosePressed()
 	{
-		close(false);
-	}
-
-	private void close(bool changed)
-	{
-		if (closed)
-			return;
-		closed = true;
-		SoundManager.playButton();
-		if (callbackTarget && !string.IsNullOrEmpty(closedCallback))
-			callbackTarget.SendMessage(closedCallback, changed);
-		PopupManager.instance.removePopup(gameObject);
+		PopupManager.close(this, closedCallback, callbackTarget, false);
 	}
 
 	public void onPlayPressed()

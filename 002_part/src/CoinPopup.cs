@@ -18,7 +18,6 @@ public class CoinPopup : MonoBehaviour
 	public GameObject closeButton;
 
 	private CARD_TYPE cardType;
-	private bool closed;
 
 	private void Start()
 	{
@@ -90,11 +89,7 @@ public class CoinPopup : MonoBehaviour
 
 	public void onClosePressed()
 	{
-		if (!closed)
-		{
-			closed = true;
-			PopupManager.close(this, closedCallback, callbackTarget);
-		}
+		PopupManager.close(this, closedCallback, callbackTarget);
 	}
 
 	// After every Update, so the screen underneath never sees this Back with its own screen set.

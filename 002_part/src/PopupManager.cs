@@ -222,12 +222,15 @@ public class PopupManager : MonoBehaviour
 		InteractionUtils.addObject(button, method, popup.gameObject, Utils.getCamera("HudCam"));
 	}
 
-	// Sends the callback (when one is given) and removes the popup.
-	public static void close(Component popup, string callback, GameObject target)
+	// Sends the callback (when one is given, with value when set) and removes the popup; a popup
+	// already closed is left alone.
+	public static void close(Component popup, string callback, GameObject target, object value = null)
 	{
+		if (!instance.popups.Contains(popup.gameObject))
+			return;
 		SoundManager.playButton();
 		if (target && !string.IsNullOrEmpty(callback))
-			target.SendMessage(callback);
+			target.SendMessage(callback, value);
 		instance.removePopup(popup.gameObject);
 	}
 }

@@ -14,7 +14,6 @@ public class SettingsPopup : MonoBehaviour
 	public GameObject soundButton;
 	public GameObject closeButton;
 
-	private bool closed;
 
 	private void Start()
 	{
@@ -40,11 +39,7 @@ public class SettingsPopup : MonoBehaviour
 
 	public void onClosePressed()
 	{
-		if (!closed)
-		{
-			closed = true;
-			PopupManager.close(this, closedCallback, callbackTarget);
-		}
+		PopupManager.close(this, closedCallback, callbackTarget);
 	}
 
 	// After every Update, so the screen underneath never sees this Back with its own screen set.

@@ -14,7 +14,6 @@ public class StatisticsPopup : MonoBehaviour
 	public GameObject closeButton;
 
 	private static string[] KEYS = { "statistics_bestScore", "statistics_longestRun", "statistics_mostCherries", "statistics_totalGames", "statistics_totalDistance", "statistics_totalCherries" };
-	private bool closed;
 
 	private void Start()
 	{
@@ -28,11 +27,7 @@ public class StatisticsPopup : MonoBehaviour
 
 	public void onClosePressed()
 	{
-		if (!closed)
-		{
-			closed = true;
-			PopupManager.close(this, closedCallback, callbackTarget);
-		}
+		PopupManager.close(this, closedCallback, callbackTarget);
 	}
 
 	// After every Update, so the screen underneath never sees this Back with its own screen set.

@@ -30,7 +30,6 @@ public class UpgradesPopup : MonoBehaviour
 	public GameObject closeButton;
 
 	private int page;
-	private bool closed;
 
 	private void Start()
 	{
@@ -136,11 +135,7 @@ public class UpgradesPopup : MonoBehaviour
 
 	public void onClosePressed()
 	{
-		if (!closed)
-		{
-			closed = true;
-			PopupManager.close(this, closedCallback, callbackTarget);
-		}
+		PopupManager.close(this, closedCallback, callbackTarget);
 	}
 
 	private void OnDestroy()
