@@ -134,6 +134,12 @@ public class JobTests
 		Assert.True(Game.Active("Coin"));
 		Game.Boot(set: () => EtceteraAndroid.deliverNotification("scratchCard"));
 		Assert.Equal("Scratch card", Game.Text("CoinTitle"));
+		Application.LoadLevel("Game");
+		Commands.Wait(.1f);
+		EtceteraAndroid.deliverNotification("scratchCard");
+		Application.LoadLevel("Game");
+		Commands.Wait(.1f);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(CoinPopup)));
 	}
 
 	[Fact]
@@ -196,6 +202,10 @@ public class JobTests
 		Assert.Contains(Game.Text("TreasurePrizes"), new[] { "500 cherries!", "A melon!", "A lightning!", "Nothing this time" });
 		Commands.Tap("OkButton");
 		Assert.True(Game.Active("EndGamePopup(Clone)"));
+		Game.Boot(set: () => Configuration.lightnings(1));
+		Game.StartRun();
+		Game.Level.gotLightning();
+		Assert.True(Game.Until(() => Camera.main.fieldOfView % 1 > .1f, 5));
 	}
 
 	[Fact]
@@ -274,6 +284,7 @@ public class JobTests
 		Assert.Equal(new[] { 2 * (d + 8) + "", d + " m", "8", "x2" }, new[] { Game.Text("Score"), Game.Text("Distance"), Game.Text("Cherries"), Game.Text("Multiplier") });
 		Assert.Equal("Reach level 3 to unlock the cave!", Game.Text("LoginTitle"));
 		Commands.Tap("CloseButton");
+		Game.Back();
 		Commands.Wait(.6f);
 		Assert.False(Game.Active("EndGameLoginPopup(Clone)"));
 		Assert.Equal(d + "/1000", Game.Text("Goal1Progress"));

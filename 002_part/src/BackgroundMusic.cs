@@ -8,12 +8,13 @@ public class BackgroundMusic : MonoBehaviour {
      * Private methods
      * */
     void Awake() {
-        // This runs before the duplicate check, so a second copy also survives scene loads, but
-        // only the first becomes instance.
+        // This runs before the duplicate check; a second copy is destroyed there, so only the first
+        // survives scene loads and becomes instance.
         DontDestroyOnLoad(gameObject);
 
         if (instance) {
             print("Only one instance of the BackgroundMusic script in a scene is allowed");
+            Destroy(gameObject);
             return;
         }
 

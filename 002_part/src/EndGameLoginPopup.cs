@@ -19,6 +19,8 @@ public class EndGameLoginPopup : MonoBehaviour
     public string closedCallback;
     public GameObject callbackTarget;
 
+    private bool closing;
+
     void Awake()
     {
         // Started in Awake so the content grows from zero scale before Start fills in the texts.
@@ -68,9 +70,10 @@ public class EndGameLoginPopup : MonoBehaviour
 
     public void onClosePressed()
     {
-		// Resetting the screen here means a second Escape no longer matches this popup, so the
-		// close tween is not restarted.
-		Configuration.lastScreen(FlurryEvents.SCREEN_SUMMARY);
+		// A second press while the popup shrinks does not restart the close tween. The screen stays
+		// SCREEN_SUMMARY_LOGIN until onContentScaled, so the summary's Escape handler waits too.
+		if(closing) return;
+		closing = true;
         SoundManager.playButton();
 
         // The popup is removed only after the shrink finishes, in onContentScaled.

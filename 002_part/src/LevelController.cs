@@ -1229,7 +1229,7 @@ public class LevelController : MonoBehaviour
 		modifiedSpeed = val;
 	}
 	
-	void onLightningFovUpdate(int val)
+	void onLightningFovUpdate(float val)
 	{
 		cameraScript.gameObject.camera.fieldOfView = val;
 	}

@@ -107,7 +107,7 @@ public class SpinningObjects : MonoBehaviour
     {
         foreach (Transform tr in spinObjectsTrans)
         {
-            Destroy(tr);
+            Destroy(tr.gameObject);
         }
 
         

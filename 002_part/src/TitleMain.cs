@@ -335,4 +335,9 @@ public class TitleMain : MonoBehaviour
 		// Restores the main-screen marker that the Back handling in Update checks.
 		Configuration.lastScreen(FlurryEvents.SCREEN_MAIN);	
 	}
+	
+	private void OnDestroy()
+	{
+		EtceteraAndroidManager.notificationReceivedEvent -= notificationReceivedEvent;
+	}
 }
