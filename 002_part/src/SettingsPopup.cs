@@ -14,7 +14,6 @@ public class SettingsPopup : MonoBehaviour
 	public GameObject soundButton;
 	public GameObject closeButton;
 
-
 	private void Start()
 	{
 		Configuration.lastScreen(FlurryEvents.SCREEN_SETTINGS);
